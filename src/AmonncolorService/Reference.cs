@@ -496,6 +496,18 @@ namespace EtikettenPrintService.AmonncolorService {
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="AmonncolorService.IVelravoColorService")]
+    public interface IVelravoColorService {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IVelravoColorService/SetLieferscheinPalettendaten", ReplyAction="http://tempuri.org/IVelravoColorService/SetLieferscheinPalettendatenResponse")]
+        EtikettenPrintService.AmonncolorService.ServiceResult SetLieferscheinPalettendaten(string inVklfsID, int inAnzahlPalettenEPAL, int inAnzahlPalettenEinweg, int inAnzahlPalettenLose);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IVelravoColorService/GetACAdressetikette", ReplyAction="http://tempuri.org/IVelravoColorService/GetACAdressetiketteResponse")]
+        EtikettenPrintService.AmonncolorService.ServiceResult GetACAdressetikette(out EtikettenPrintService.AmonncolorService.Ladelisteadressetiketten[] outList, int inDruckernummer);
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
     public interface IVelravoColorServiceChannel : EtikettenPrintService.AmonncolorService.IVelravoColorService, System.ServiceModel.IClientChannel {
     }
