@@ -188,8 +188,8 @@ namespace EtikettenPrintService
                     {
                         // Druckschleife
                         this.iIndexIntoPrintList = 0;
-                        // Print() reports every remaining label through HasMorePages, so this loop
-                        // usually runs only once.
+                        // Each Print() prints the label at this index as a job of its own, so each
+                        // label is logged.
                         while ((this.iIndexIntoPrintList < oListeAdressetiketten.Length))
                         {
                             try
@@ -238,8 +238,7 @@ namespace EtikettenPrintService
                             catch (Exception ex)
                             {
                                 oEventLog.Source = "RALNONO_QuaroVo";
-                                // A failure is logged and the loop goes on to the next index,
-                                // where Print may print the remaining labels again.
+                                // A failure is logged and the loop goes on to the next label.
                                 oEventLog.WriteEntry(String.Format("Printing on Printer:{0}{1}Error:{2}", sPrinterTemp, Environment.NewLine, ex), EventLogEntryType.Error);
                             }
                             finally
@@ -253,8 +252,7 @@ namespace EtikettenPrintService
                                 oPrintDoc.PrintPage -= new PrintPageEventHandler(this.pd_PrintPage);
                             }
 
-                            // After a successful print the page handler has already moved the
-                            // index to the end, so this ends the loop.
+                            // Next label, after a failed print too.
                             this.iIndexIntoPrintList += 1;
                         }
                     }
@@ -345,8 +343,8 @@ namespace EtikettenPrintService
 
             // Depot
             oFont = new Font("Arial", 10, FontStyle.Bold | FontStyle.Underline);
-            // Reads the label at the current index, which this method moves forward after each
-            // page.
+            // Reads the label at the current index, which CallDruck moves forward after each
+            // print.
             ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Depot, oFont, Brushes.Black, iHotelOffset + 150, fPosY + 35);
 
             // Ausdruck Internet
@@ -441,11 +439,8 @@ namespace EtikettenPrintService
                 ev.Graphics.DrawRectangle(oStroke, iHotelOffset + 150, fPosY + 280, 330, 32);
             }
 
-            // Pagebreak
-            this.iIndexIntoPrintList += 1;
-            // Moving the index here lets one Print() call cover the whole list; the loop in
-            // CallDruck reads this same index.
-            ev.HasMorePages = this.iIndexIntoPrintList < oListeAdressetiketten.Length;
+            // One label a page and a print job; CallDruck moves the index on to the next label.
+            ev.HasMorePages = false;
         }
 
         #endregion
