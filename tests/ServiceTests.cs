@@ -90,10 +90,13 @@ namespace EtikettenPrintService.Tests
                 ServiceRun.WaitFor(() => run.Entries().Count >= 6, 60);
                 Func<string, string> Text = f => Regex.Replace(ServiceRun.Run("pdftotext", "\"" + f + "\" -"), "\\s+", " ");
 
-                string sStandard = Text(ServiceRun.NewPdfs("LABEL1", before["LABEL1"], 1).Single());
-                Assert.Contains("FARBENHANDEL SRL", sStandard);
-                Assert.Contains("EMPFÄNGER/DESTINATARIO", sStandard);
-                Assert.Contains("FARBENHANDEL SRL", Text(ServiceRun.NewPdfs("LABEL5", before["LABEL5"], 1).Single()));
+                foreach (string sQueue in new[] { "LABEL1", "LABEL5" })
+                {
+                    string sStandard = Text(ServiceRun.NewPdfs(sQueue, before[sQueue], 1).Single());
+                    Assert.Contains("FARBENHANDEL SRL", sStandard);
+                    Assert.Contains("WWW.FARBENHANDEL.EXAMPLE", sStandard);
+                    Assert.Contains("EMPFÄNGER/DESTINATARIO", sStandard);
+                }
                 string sProfiColor = Text(ServiceRun.NewPdfs("LABEL2", before["LABEL2"], 1).Single());
                 Assert.Contains("MALERBEDARF GMBH", sProfiColor);
                 Assert.Contains("WWW.MALERBEDARF.EXAMPLE", sProfiColor);
@@ -102,8 +105,9 @@ namespace EtikettenPrintService.Tests
                 Assert.Contains("WWW.FARBENHANDEL.EXAMPLE", sCoating);
                 // The hotel labels: the first has a barcode, the second none.
                 string[] hotel = ServiceRun.NewPdfs("LABEL4", before["LABEL4"], 2);
-                Assert.Equal(new[] { "Kunde DOC-41", "Kunde DOC-42" }, hotel.Select(f => Regex.Match(Text(f), "Kunde DOC-\\d+").Value));
-                Assert.All(hotel, f => Assert.Contains("WWW.HOTELBEDARF.EXAMPLE", Text(f)));
+                string[] hotelText = hotel.Select(Text).ToArray();
+                Assert.Equal(new[] { "Kunde DOC-41", "Kunde DOC-42" }, hotelText.Select(t => Regex.Match(t, "Kunde DOC-\\d+").Value));
+                Assert.All(hotelText, t => Assert.Contains("WWW.HOTELBEDARF.EXAMPLE", t));
                 Assert.Equal(new[] { 1, 0 }, hotel.Select(f => ServiceRun.Run("pdfimages", "-list \"" + f + "\"")
                     .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length - 2));
                 Assert.True(run.Stop());
