@@ -175,6 +175,14 @@ namespace EtikettenPrintService.Tests
         }
 
         /// <summary>
+        /// The text of a PDF, white space folded to single spaces.
+        /// </summary>
+        public static string PdfText(string pdf)
+        {
+            return Regex.Replace(Run("pdftotext", "\"" + pdf + "\" -"), "\\s+", " ");
+        }
+
+        /// <summary>
         /// The output of a program, such as a poppler tool (pdftotext, pdfimages) on a PDF.
         /// </summary>
         public static string Run(string tool, string arguments, string workingDirectory = "")

@@ -37,7 +37,7 @@ namespace EtikettenPrintService.Tests
                 Assert.Equal(new[] { ServiceRun.Label(7, "DOC-7") }, run.Labels("labels"));
                 string[] pdfs = ServiceRun.NewPdfs("LABEL1", before, 2);
                 Assert.Equal(2, pdfs.Length);
-                Assert.All(pdfs, f => Assert.Contains("Kunde DOC-1001", ServiceRun.Run("pdftotext", "\"" + f + "\" -")));
+                Assert.All(pdfs, f => Assert.Contains("Kunde DOC-1001", ServiceRun.PdfText(f)));
                 Assert.True(run.Stop());
             }
         }
@@ -61,8 +61,8 @@ namespace EtikettenPrintService.Tests
                                      "Printing OK on Printer:LABEL2 Document:DOC-3 Carton:1/1" }, Messages(run));
                 Assert.Equal(new[] { ServiceRun.Label(0, "DOC-0") }, run.Labels("labels"));
                 Assert.Equal(new[] { "Kunde DOC-1", "Kunde DOC-2" },
-                             ServiceRun.NewPdfs("LABEL1", before1, 2).Select(f => Regex.Match(ServiceRun.Run("pdftotext", "\"" + f + "\" -"), "Kunde DOC-\\d").Value));
-                Assert.Contains("Kunde DOC-3", ServiceRun.Run("pdftotext", "\"" + ServiceRun.NewPdfs("LABEL2", before2, 1).Single() + "\" -"));
+                             ServiceRun.NewPdfs("LABEL1", before1, 2).Select(f => Regex.Match(ServiceRun.PdfText(f), "Kunde DOC-\\d").Value));
+                Assert.Contains("Kunde DOC-3", ServiceRun.PdfText(ServiceRun.NewPdfs("LABEL2", before2, 1).Single()));
                 Assert.True(run.Stop());
             }
         }
@@ -88,24 +88,23 @@ namespace EtikettenPrintService.Tests
 
                 run.Start(settings);
                 ServiceRun.WaitFor(() => run.Entries().Count >= 6, 60);
-                Func<string, string> Text = f => Regex.Replace(ServiceRun.Run("pdftotext", "\"" + f + "\" -"), "\\s+", " ");
 
                 foreach (string sQueue in new[] { "LABEL1", "LABEL5" })
                 {
-                    string sStandard = Text(ServiceRun.NewPdfs(sQueue, before[sQueue], 1).Single());
+                    string sStandard = ServiceRun.PdfText(ServiceRun.NewPdfs(sQueue, before[sQueue], 1).Single());
                     Assert.Contains("FARBENHANDEL SRL", sStandard);
                     Assert.Contains("WWW.FARBENHANDEL.EXAMPLE", sStandard);
                     Assert.Contains("EMPFÄNGER/DESTINATARIO", sStandard);
                 }
-                string sProfiColor = Text(ServiceRun.NewPdfs("LABEL2", before["LABEL2"], 1).Single());
+                string sProfiColor = ServiceRun.PdfText(ServiceRun.NewPdfs("LABEL2", before["LABEL2"], 1).Single());
                 Assert.Contains("MALERBEDARF GMBH", sProfiColor);
                 Assert.Contains("WWW.MALERBEDARF.EXAMPLE", sProfiColor);
-                string sCoating = Text(ServiceRun.NewPdfs("LABEL3", before["LABEL3"], 1).Single());
+                string sCoating = ServiceRun.PdfText(ServiceRun.NewPdfs("LABEL3", before["LABEL3"], 1).Single());
                 Assert.Contains("BESCHICHTUNGEN", sCoating);
                 Assert.Contains("WWW.FARBENHANDEL.EXAMPLE", sCoating);
                 // The hotel labels: the first has a barcode, the second none.
                 string[] hotel = ServiceRun.NewPdfs("LABEL4", before["LABEL4"], 2);
-                string[] hotelText = hotel.Select(Text).ToArray();
+                string[] hotelText = hotel.Select(ServiceRun.PdfText).ToArray();
                 Assert.Equal(new[] { "Kunde DOC-41", "Kunde DOC-42" }, hotelText.Select(t => Regex.Match(t, "Kunde DOC-\\d+").Value));
                 Assert.All(hotelText, t => Assert.Contains("WWW.HOTELBEDARF.EXAMPLE", t));
                 Assert.Equal(new[] { 1, 0 }, hotel.Select(f => ServiceRun.Run("pdfimages", "-list \"" + f + "\"")
