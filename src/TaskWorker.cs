@@ -52,7 +52,8 @@ namespace EtikettenPrintService
         {
             // Zuerst Variablen-Inits durchführen mit ReadConfig
             this.ReadConfig();
-            // The flag is reset before the thread check, so a restart after Stop runs again.
+            // The flag is reset before the thread check, so a restart after Stop runs again: a
+            // thread that has not ended yet goes on with its loop, else a new one is started.
             this.CancelThread = false;
 
             //Falls noch nicht gestartet
@@ -73,9 +74,6 @@ namespace EtikettenPrintService
         {
             // Thread soll nach Beendigung einer aktuellen Schleife beendet werden
             this.CancelThread = true;
-            // Dropping the reference makes the next Start create a new thread even if the old one
-            // has not ended yet, so two loops can briefly overlap.
-            this.workerThread = null;
         }
 
         /// <summary>

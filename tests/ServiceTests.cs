@@ -183,6 +183,39 @@ namespace EtikettenPrintService.Tests
             }
         }
 
+        /// <summary>
+        /// A worker with a one-second cycle that notes the thread of each cycle.
+        /// </summary>
+        private class CycleWorker : TaskWorker
+        {
+            public readonly System.Collections.Concurrent.ConcurrentQueue<int> Threads = new System.Collections.Concurrent.ConcurrentQueue<int>();
+
+            public CycleWorker() : base("test")
+            {
+                this.IntervallSeconds = 1;
+            }
+
+            protected override void TaskWorkerAction()
+            {
+                this.Threads.Enqueue(System.Threading.Thread.CurrentThread.ManagedThreadId);
+            }
+        }
+
+        [Fact]
+        public void AStartRightAfterStopRunsTheCyclesOnOneThread()
+        {
+            CycleWorker oWorker = new CycleWorker();
+            oWorker.Start();
+            ServiceRun.WaitFor(() => oWorker.Threads.Count >= 1, 10);
+            oWorker.Stop();
+            int iBefore = oWorker.Threads.Count;
+            oWorker.Start();
+            System.Threading.Thread.Sleep(2500);
+            oWorker.Stop();
+
+            Assert.Single(oWorker.Threads.Skip(iBefore).Distinct());
+        }
+
         [Fact]
         public void InstallutilFindsAndRunsTheInstaller()
         {
