@@ -390,6 +390,7 @@ namespace EtikettenPrintService
                     // is printed under it at Y 302.
                     Image i = BarcodeDrawFactory.Code39WithoutChecksum.Draw(sBarcode, 40);
                     ev.Graphics.DrawImage(i, iHotelOffset + 10, fPosY + 250);
+                    i.Dispose();
 
                     oFont = new Font("Arial", 10);
                     ev.Graphics.DrawString(sBarcode, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 300);
