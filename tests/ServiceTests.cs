@@ -112,6 +112,7 @@ namespace EtikettenPrintService.Tests
                 Assert.True(run.Stop());
             }
         }
+
         [Fact]
         public void EachSlotAsksItsOwnEndpointOrTheConfigFilesAndAnEmptyPrinterSkipsTheSlot()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Zen.Barcode library, which NuGet does not serve: only the Code 39 drawer that the
-// label service calls. The bars are encoded by ZXing.Net.
+// print service calls. The bars are encoded by ZXing.Net.
 using System.Drawing;
 using ZXing;
 using ZXing.Common;
