@@ -44,7 +44,7 @@ namespace EtikettenPrintService
         //Service
         VelravoColorServiceClient oService = new VelravoColorServiceClient();
         /// <summary>
-        /// The five clients share the default endpoint until ReadConfig sets Service2 to Service5.
+        /// The five clients share the default endpoint until ReadConfig sets Service to Service5.
         /// </summary>
         VelravoColorServiceClient oService2 = new VelravoColorServiceClient();
         VelravoColorServiceClient oService3 = new VelravoColorServiceClient();
@@ -326,7 +326,7 @@ namespace EtikettenPrintService
             // Nur für Hotel Etiketten (15px rechts verschieben)
             int iHotelOffset = 0;
             // The hotel layout is detected by the exact website text; changing that string in
-            // pd_PrintPageBaraoriaHotel turns off the offset, barcode and date.
+            // pd_PrintPageVelravoHotel turns off the offset, barcode and date.
             if (inInternet == "WWW.HOTELBEDARF.EXAMPLE   VERTRIEB@HOTELBEDARF.EXAMPLE")
             {
                 iHotelOffset = 15;
