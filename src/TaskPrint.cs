@@ -388,9 +388,9 @@ namespace EtikettenPrintService
                 {
                     // The number 40 sets the bar height for Code39 with no check digit; the text
                     // is printed under it at Y 302.
-                    Image i = BarcodeDrawFactory.Code39WithoutChecksum.Draw(sBarcode, 40);
-                    ev.Graphics.DrawImage(i, iHotelOffset + 10, fPosY + 250);
-                    i.Dispose();
+                    Image oBarcodeImage = BarcodeDrawFactory.Code39WithoutChecksum.Draw(sBarcode, 40);
+                    ev.Graphics.DrawImage(oBarcodeImage, iHotelOffset + 10, fPosY + 250);
+                    oBarcodeImage.Dispose();
 
                     oFont = new Font("Arial", 10);
                     ev.Graphics.DrawString(sBarcode, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 300);
