@@ -333,19 +333,19 @@ namespace EtikettenPrintService
             }
 
             // Aktuelle Vorschubposition Y
-            int fPosY = 2;
+            int iPosY = 2;
 
             // Ausdruck Firma
             oFont = new Font("Arial", 16, FontStyle.Bold);
-            // Coordinates are in hundredths of an inch from the page origin; fPosY stays 2, so
+            // Coordinates are in hundredths of an inch from the page origin; iPosY stays 2, so
             // every Y is fixed.
-            ev.Graphics.DrawString(inFirma, oFont, Brushes.Black, iHotelOffset + 100, fPosY + 10);
+            ev.Graphics.DrawString(inFirma, oFont, Brushes.Black, iHotelOffset + 100, iPosY + 10);
 
             // Depot
             oFont = new Font("Arial", 10, FontStyle.Bold | FontStyle.Underline);
             // Reads the label at the current index, which CallDruck moves forward after each
             // print.
-            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Depot, oFont, Brushes.Black, iHotelOffset + 150, fPosY + 35);
+            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Depot, oFont, Brushes.Black, iHotelOffset + 150, iPosY + 35);
 
             // Ausdruck Internet
             oFont = new Font("Arial", 10, FontStyle.Bold);
@@ -354,27 +354,27 @@ namespace EtikettenPrintService
             {
                 // The longer hotel website text starts further left, at 45 after the offset,
                 // instead of 80.
-                ev.Graphics.DrawString(inInternet, oFont, Brushes.Black, iHotelOffset + 30, fPosY + 60);
+                ev.Graphics.DrawString(inInternet, oFont, Brushes.Black, iHotelOffset + 30, iPosY + 60);
             }
             else
             {
-                ev.Graphics.DrawString(inInternet, oFont, Brushes.Black, iHotelOffset + 80, fPosY + 60);
+                ev.Graphics.DrawString(inInternet, oFont, Brushes.Black, iHotelOffset + 80, iPosY + 60);
             }
 
             // Ausdruck Weitere Überschrift
             oFont = new Font("Arial", 10, FontStyle.Bold);
-            ev.Graphics.DrawString(inEmpfaenger, oFont, Brushes.Black, iHotelOffset + 15, fPosY + 90);
+            ev.Graphics.DrawString(inEmpfaenger, oFont, Brushes.Black, iHotelOffset + 15, iPosY + 90);
 
             // Ausdruck Adresse
             oFont = new Font("Arial", 16, FontStyle.Bold);
             // Name1 to Land_PLZ_Ort_Provinz sit 30 units apart, from Y 112 to 202.
-            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Name1, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 110);
+            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Name1, oFont, Brushes.Black, iHotelOffset + 10, iPosY + 110);
 
-            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Name2, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 140);
+            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Name2, oFont, Brushes.Black, iHotelOffset + 10, iPosY + 140);
 
-            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Strasse, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 170);
+            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Strasse, oFont, Brushes.Black, iHotelOffset + 10, iPosY + 170);
 
-            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Land_PLZ_Ort_Provinz, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 200);
+            ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Land_PLZ_Ort_Provinz, oFont, Brushes.Black, iHotelOffset + 10, iPosY + 200);
 
             // Restlicher Ausdruck hotel
             if (inInternet == "WWW.HOTELBEDARF.EXAMPLE   VERTRIEB@HOTELBEDARF.EXAMPLE")
@@ -389,11 +389,11 @@ namespace EtikettenPrintService
                     // The number 40 sets the bar height for Code39 with no check digit; the text
                     // is printed under it at Y 302.
                     Image oBarcodeImage = BarcodeDrawFactory.Code39WithoutChecksum.Draw(sBarcode, 40);
-                    ev.Graphics.DrawImage(oBarcodeImage, iHotelOffset + 10, fPosY + 250);
+                    ev.Graphics.DrawImage(oBarcodeImage, iHotelOffset + 10, iPosY + 250);
                     oBarcodeImage.Dispose();
 
                     oFont = new Font("Arial", 10);
-                    ev.Graphics.DrawString(sBarcode, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 300);
+                    ev.Graphics.DrawString(sBarcode, oFont, Brushes.Black, iHotelOffset + 10, iPosY + 300);
                 }
 
                 // #############################
@@ -401,21 +401,21 @@ namespace EtikettenPrintService
                 oFont = new Font("Arial", 10);
                 // The date is today's date in the service account's culture, not a date from the
                 // service.
-                ev.Graphics.DrawString(DateTime.Today.ToShortDateString(), oFont, Brushes.Black, iHotelOffset + 260, fPosY + 310);
+                ev.Graphics.DrawString(DateTime.Today.ToShortDateString(), oFont, Brushes.Black, iHotelOffset + 260, iPosY + 310);
 
                 oFont = new Font("Arial", 38, FontStyle.Bold);
-                ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Doknummer?.Trim(), oFont, Brushes.Black, iHotelOffset + 10, fPosY + 320);
+                ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Doknummer?.Trim(), oFont, Brushes.Black, iHotelOffset + 10, iPosY + 320);
 
                 // #############################
                 // Colli
                 oFont = new Font("Arial", 17, FontStyle.Bold);
-                ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Kartone, oFont, Brushes.Black, iHotelOffset + 260, fPosY + 340);
+                ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].Kartone, oFont, Brushes.Black, iHotelOffset + 260, iPosY + 340);
 
                 // Rechteck
                 oStroke = new Pen(Brushes.Black, 2);
                 // The frame from X 270 to 470 and Y 337 to 369 surrounds the carton text drawn at
                 // Y 342.
-                ev.Graphics.DrawRectangle(oStroke, iHotelOffset + 255, fPosY + 335, 200, 32);
+                ev.Graphics.DrawRectangle(oStroke, iHotelOffset + 255, iPosY + 335, 200, 32);
             }
                 // Restlicher Ausdruck
             else
@@ -429,15 +429,15 @@ namespace EtikettenPrintService
                 {
                     newCollo = newCollo.Replace("KARTONE/COLLI", "KARTONE");
                 }
-                ev.Graphics.DrawString(newCollo, oFont, Brushes.Black, iHotelOffset + 160, fPosY + 280);
+                ev.Graphics.DrawString(newCollo, oFont, Brushes.Black, iHotelOffset + 160, iPosY + 280);
 
                 oFont = new Font("Arial", 14);
-                ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].FraechterNameOrt, oFont, Brushes.Black, iHotelOffset + 10, fPosY + 330);
+                ev.Graphics.DrawString(oListeAdressetiketten[this.iIndexIntoPrintList].FraechterNameOrt, oFont, Brushes.Black, iHotelOffset + 10, iPosY + 330);
 
                 // Rechteck
                 oStroke = new Pen(Brushes.Black, 2);
                 // The frame, 330 wide and 32 tall, starts at the same point as the carton text.
-                ev.Graphics.DrawRectangle(oStroke, iHotelOffset + 150, fPosY + 280, 330, 32);
+                ev.Graphics.DrawRectangle(oStroke, iHotelOffset + 150, iPosY + 280, 330, 32);
             }
 
             // One label a page and a print job; CallDruck moves the index on to the next label.
