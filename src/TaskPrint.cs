@@ -153,8 +153,8 @@ namespace EtikettenPrintService
             // inPrinter may list several printers separated by ';'; each one gets its own list
             // fetched from the service.
             int i = 0;
-            string sPrinterTemp = inPrinter;
-            string[] PrinterList = sPrinterTemp.Split(';');
+            string sPrinterTemp;
+            string[] PrinterList = inPrinter.Split(';');
             if (PrinterList.Length > 0)
             {
                 int iGroup = 0;
@@ -190,7 +190,7 @@ namespace EtikettenPrintService
                         this.iIndexIntoPrintList = 0;
                         // Each Print() prints the label at this index as a job of its own, so each
                         // label is logged.
-                        while ((this.iIndexIntoPrintList < oListeAdressetiketten.Length))
+                        while (this.iIndexIntoPrintList < oListeAdressetiketten.Length)
                         {
                             try
                             {
