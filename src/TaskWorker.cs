@@ -60,7 +60,7 @@ namespace EtikettenPrintService
             if ((workerThread == null) || ((workerThread.ThreadState & (ThreadState.Unstarted | ThreadState.Stopped)) != 0))
             {
                 //Thread erzeugen auf die Startmethode TaskWorkerMethod zeigend
-                this.workerThread = new System.Threading.Thread(this.TaskWorkerMethod);
+                this.workerThread = new Thread(this.TaskWorkerMethod);
 
                 //Thread starten
                 this.workerThread.Start();
@@ -88,7 +88,7 @@ namespace EtikettenPrintService
             while (!this.CancelThread)
             {
                 // Prüfen, ob eine neuer Task behandelt werden muss
-                if (nextStartTime > System.DateTime.Now)
+                if (nextStartTime > DateTime.Now)
                 {
                     // Sleeping in 100 ms steps lets Stop take effect within about a tenth of a
                     // second when idle.
