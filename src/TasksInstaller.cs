@@ -15,25 +15,25 @@ namespace EtikettenPrintService
         /// </summary>
         public TasksInstaller()
         {
-            ServiceProcessInstaller ProcessInstaller = new ServiceProcessInstaller();
-            ServiceInstaller Installer = new ServiceInstaller();
+            ServiceProcessInstaller oServiceProcessInstaller = new ServiceProcessInstaller();
+            ServiceInstaller oServiceInstaller = new ServiceInstaller();
 
             // Processinstaller einrichten
-            ProcessInstaller.Account = ServiceAccount.LocalSystem;
+            oServiceProcessInstaller.Account = ServiceAccount.LocalSystem;
             // With LocalSystem the account fields are ignored, so no credentials are stored.
-            ProcessInstaller.Username = null;
-            ProcessInstaller.Password = null;
+            oServiceProcessInstaller.Username = null;
+            oServiceProcessInstaller.Password = null;
 
             // Serviceinstaller einrichten
-            Installer.DisplayName = "MeldenoColorEtikettenPrintService_IM.Radix";
+            oServiceInstaller.DisplayName = "MeldenoColorEtikettenPrintService_IM.Radix";
             // Automatic start keeps label printing running after a reboot without a logon.
-            Installer.StartType = ServiceStartMode.Automatic;
+            oServiceInstaller.StartType = ServiceStartMode.Automatic;
             // The installed service name differs from the ServiceName set in Tasks at runtime.
-            Installer.ServiceName = "MeldenoColorEtikettenPrintService_IM.Radix";
+            oServiceInstaller.ServiceName = "MeldenoColorEtikettenPrintService_IM.Radix";
 
             // Installer hinzufügen
-            this.Installers.Add(ProcessInstaller);
-            this.Installers.Add(Installer);
+            this.Installers.Add(oServiceProcessInstaller);
+            this.Installers.Add(oServiceInstaller);
         }
     }
 }
