@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.ServiceProcess;
 
 using EtikettenPrintService.AmonncolorService;
 using System.ServiceModel;
