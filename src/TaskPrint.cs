@@ -351,8 +351,8 @@ namespace EtikettenPrintService
 
             if (inInternet == "WWW.HOTELBEDARF.EXAMPLE   VERTRIEB@HOTELBEDARF.EXAMPLE")
             {
-                // The longer hotel website text starts further left, at 45 after the offset,
-                // instead of 80.
+                // The longer hotel website text starts further left, at 30 after the offset (45 in
+                // all), instead of 80.
                 ev.Graphics.DrawString(inInternet, oFont, Brushes.Black, iHotelOffset + 30, iPosY + 60);
             }
             else
